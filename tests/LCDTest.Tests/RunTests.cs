@@ -9,16 +9,15 @@ namespace LCDTest.Tests
     /// </summary>
     public class RunTests
     {
-        private static string NewLog()
+        private static string TempFile()
         {
-            string log = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".ini");
-            return log;
+            return Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         }
 
         [Fact]
         public void TimeoutExitsZeroAndLogsUnderTheSection()
         {
-            string log = NewLog();
+            string log = TempFile();
             using (LcdProcess run = new LcdProcess("[White] \\\"English\\\" [8] \"\" [2] [4] \"[Display]\" \"\\\"" + log + "\\\"\"")) {
                 Assert.Equal(0, run.ExitCode());
             }
@@ -31,7 +30,7 @@ namespace LCDTest.Tests
         [InlineData(180, 255, "Test cancel.", false)]
         public void FiveClicksReachTheButtonsAndEachButtonGivesItsVerdict(int buttonOffset, int exitCode, string text, bool noArguments)
         {
-            string log = noArguments ? Path.Combine(LcdProcess.Dir, "log.txt") : NewLog();
+            string log = noArguments ? Path.Combine(LcdProcess.Dir, "log.txt") : TempFile();
             File.Delete(log);
             string section = noArguments ? "LCD" : "Verdict";
             string arguments = noArguments ? "" : "\"\" \"\" \"\" \"\" 30 \"\" " + section + " " + log;
@@ -46,7 +45,7 @@ namespace LCDTest.Tests
         [Fact]
         public void ScreensRunOnTheirOwnThroughTheBrightnessSweepToTheButtons()
         {
-            string log = NewLog();
+            string log = TempFile();
             using (LcdProcess run = new LcdProcess("White English 1 \"\" 30 1 LCD " + log)) {
                 // Five one-second colour screens, then the sweep: clicks on the Pass button's place
                 // from then on hit the sweep's picture until the buttons show.
@@ -62,8 +61,8 @@ namespace LCDTest.Tests
         [Fact]
         public void APictureThatIsNoImageFailsTheTest()
         {
-            string log = NewLog();
-            string picture = NewLog();
+            string log = TempFile();
+            string picture = TempFile();
             File.WriteAllText(picture, "not an image");
             using (LcdProcess run = new LcdProcess("White English 8 " + picture + " 30 4 LCD " + log)) {
                 run.ClickForm(5);
