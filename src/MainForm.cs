@@ -92,6 +92,8 @@ namespace LCDTest
         private static extern IntPtr GetDC(
             IntPtr hWnd
             );
+        [DllImport("user32.dll", EntryPoint = "ReleaseDC")]
+        private static extern int ReleaseDC(IntPtr hWnd, IntPtr hDC);
 
         /// <summary>
         /// Without arguments every setting stays null, so the defaults in MainForm_Load apply.
@@ -242,6 +244,8 @@ namespace LCDTest
             GetGamma();
 
             thread = new Thread(new ThreadStart(ThreadFuntion));
+            // A background thread ends with the form, so closing the window ends the run.
+            thread.IsBackground = true;
             thread.Start();
             timer_MoveCommand.Start();
         }
@@ -308,28 +312,34 @@ namespace LCDTest
             // over white.
             Brush brush = new SolidBrush(Color.White);
             e.Graphics.FillRectangle(brush, ClientRectangle);
+            brush.Dispose();
 
             switch (m_iStage) {
                 case 0:
                     Brush brush0 = new SolidBrush(Color.White);
                     e.Graphics.FillRectangle(brush0, ClientRectangle);
+                    brush0.Dispose();
                     break;
                 case 1:
                     Brush brush1 = new SolidBrush(Color.Black);
                     e.Graphics.FillRectangle(brush1, ClientRectangle);
+                    brush1.Dispose();
                     label_Command.ForeColor = Color.White;
                     break;
                 case 2:
                     Brush brush2 = new SolidBrush(Color.Red);
                     e.Graphics.FillRectangle(brush2, ClientRectangle);
+                    brush2.Dispose();
                     break;
                 case 3:
                     Brush brush3 = new SolidBrush(Color.Green);
                     e.Graphics.FillRectangle(brush3, ClientRectangle);
+                    brush3.Dispose();
                     break;
                 case 4:
                     Brush brush4 = new SolidBrush(Color.Blue);
                     e.Graphics.FillRectangle(brush4, ClientRectangle);
+                    brush4.Dispose();
                     break;
                 case -1:
                     ShowButton();
@@ -393,9 +403,14 @@ namespace LCDTest
             }
 
             try {
+                Image old = this.pictureBox_Show.Image;
                 this.pictureBox_Show.Image = null;
+                if (old != null) {
+                    old.Dispose();
+                }
                 Bitmap bmp1 = new Bitmap(sFileName);
                 Bitmap bmp2 = new Bitmap(bmp1, this.pictureBox_Show.Width, this.pictureBox_Show.Height);
+                bmp1.Dispose();
 
                 this.pictureBox_Show.Image = bmp2;
             }
@@ -460,6 +475,7 @@ namespace LCDTest
         {
             String status = "Result";
             String text = "Test time out.";
+            SetGamma();
             Common.WriteLogFile(m_sLogFile, m_sSection, status, text);
             timer_Timeout.Stop();
             Environment.Exit(RET_FAIL);
@@ -472,6 +488,10 @@ namespace LCDTest
 
         private void ShowBrightness()
         {
+            // A repaint during the sweep leaves the running sweep alone.
+            if (timer_Brightness.Enabled) {
+                return;
+            }
             pictureBox_Brightness.Visible = true;
             label_Brightness.Visible = true;
             label_Brightness.Parent = pictureBox_Brightness;
@@ -500,6 +520,7 @@ namespace LCDTest
 
             IntPtr hdc = GetDC(IntPtr.Zero);
             SetDeviceGammaRamp(hdc, ref ramp);
+            ReleaseDC(IntPtr.Zero, hdc);
         }
 
         public void SetGamma()
@@ -517,6 +538,7 @@ namespace LCDTest
 
             IntPtr hdc = GetDC(IntPtr.Zero);
             SetDeviceGammaRamp(hdc, ref ramp);
+            ReleaseDC(IntPtr.Zero, hdc);
         }
 
         public void GetGamma()
@@ -527,6 +549,7 @@ namespace LCDTest
 
             IntPtr hdc = GetDC(IntPtr.Zero);
             GetDeviceGammaRamp(hdc, ref ramp_org);
+            ReleaseDC(IntPtr.Zero, hdc);
         }
 
         private void timer_Brightness_Tick(object sender, EventArgs e)

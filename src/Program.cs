@@ -53,8 +53,8 @@ namespace LCDTest
             foreach (AssemblyName tmpAssemblyName in ReferencedAssemblies) {
                 // Compares simple names only, the text before the first comma, so any version of
                 // the library matches.
-                if (tmpAssemblyName.FullName.Substring(0, tmpAssemblyName.FullName.IndexOf(",")) == args.Name.Substring(0, args.Name.IndexOf(","))) {
-                    file = m_apppath + args.Name.Substring(0, args.Name.IndexOf(",")) + ".dll";
+                if (tmpAssemblyName.FullName.Substring(0, tmpAssemblyName.FullName.IndexOf(",")) == args.Name.Split(',')[0]) {
+                    file = m_apppath + args.Name.Split(',')[0] + ".dll";
                     break;
                 }
             }

@@ -33,6 +33,11 @@ intptr_t GetDC(intptr_t hWnd)
     return 1;
 }
 
+int ReleaseDC(intptr_t hWnd, intptr_t hDC)
+{
+    return 1;
+}
+
 int GetDeviceGammaRamp(intptr_t hDC, uint16_t *lpRamp)
 {
     init_ramp();

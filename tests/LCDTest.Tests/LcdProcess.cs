@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Runtime.InteropServices;
 using System.Threading;
 using Xunit;
 
@@ -53,6 +54,31 @@ namespace LCDTest.Tests
                 Click(Width - 100, Height / 2);
             }
         }
+
+        /// <summary>
+        /// Asks the window to close with WM_DELETE_WINDOW, as a window manager's close does.
+        /// </summary>
+        public void Close()
+        {
+            IntPtr display = XOpenDisplay(null);
+            long[] message = new long[24];
+            message[0] = 33; // ClientMessage
+            message[4] = long.Parse(window);
+            message[5] = (long)XInternAtom(display, "WM_PROTOCOLS", false);
+            message[6] = 32;
+            message[7] = (long)XInternAtom(display, "WM_DELETE_WINDOW", false);
+            XSendEvent(display, (IntPtr)message[4], false, IntPtr.Zero, message);
+            XCloseDisplay(display);
+        }
+
+        [DllImport("libX11")]
+        private static extern IntPtr XOpenDisplay(string name);
+        [DllImport("libX11")]
+        private static extern IntPtr XInternAtom(IntPtr display, string name, bool onlyIfExists);
+        [DllImport("libX11")]
+        private static extern int XSendEvent(IntPtr display, IntPtr window, bool propagate, IntPtr mask, long[] message);
+        [DllImport("libX11")]
+        private static extern int XCloseDisplay(IntPtr display);
 
         public bool HasExited(int milliseconds)
         {

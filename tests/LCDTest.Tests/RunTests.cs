@@ -43,6 +43,15 @@ namespace LCDTest.Tests
         }
 
         [Fact]
+        public void ClosingTheWindowEndsTheRunAtOnceAsAFail()
+        {
+            using (LcdProcess run = new LcdProcess("")) {
+                run.Close();
+                Assert.Equal(0, run.ExitCode(3000));
+            }
+        }
+
+        [Fact]
         public void ScreensRunOnTheirOwnThroughTheBrightnessSweepToTheButtons()
         {
             string log = TempFile();
