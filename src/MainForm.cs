@@ -352,8 +352,7 @@ namespace LCDTest
                     label_Command.Parent = pictureBox_Show;
                     label_Command.ForeColor = Color.Black;
                     label_Command.BackColor = Color.Transparent;
-                    // Five equals TEST_COLOR_COUNT: the first picture stage indexes m_sPicture[0].
-                    ShowPicture(m_sPicture[m_iStage-5]);
+                    ShowPicture(m_sPicture[m_iStage - TEST_COLOR_COUNT]);
                     break;
             }
         }
