@@ -18,7 +18,7 @@ namespace LCDTest
         private const int RET_FAIL = 0;
         private const int RET_CANCEL = -1;
 
-        private const int RECT_SIZE = 100;
+        private const int FULL_PERCENT = 100;
         private const int TEST_COLOR_COUNT = 5;
         private const int MAX_PIC_COUNT = 20;
       
@@ -557,7 +557,7 @@ namespace LCDTest
                 m_iGamma--;
                 SetGamma(m_iGamma);
                 // Percent is (44 - gamma) * 100 / 41, so gamma 42 gives 4% and gamma 3 gives 100%.
-                label_Brightness.Text = lan.GetLabelBrightness() + ": " + (44 - m_iGamma) * RECT_SIZE / 41 + "%";
+                label_Brightness.Text = lan.GetLabelBrightness() + ": " + (44 - m_iGamma) * FULL_PERCENT / 41 + "%";
             }
             else {
                 timer_Brightness.Stop();
