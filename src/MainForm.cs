@@ -243,7 +243,7 @@ namespace LCDTest
             // it.
             GetGamma();
 
-            thread = new Thread(new ThreadStart(ThreadFuntion));
+            thread = new Thread(new ThreadStart(ThreadFunction));
             // A background thread ends with the form, so closing the window ends the run.
             thread.IsBackground = true;
             thread.Start();
@@ -268,7 +268,7 @@ namespace LCDTest
         /// Runs on a worker thread and advances the stage after each m_iSleepTime seconds; any
         /// click resets m_iCurrentTime so the wait restarts.
         /// </summary>
-        private void ThreadFuntion()
+        private void ThreadFunction()
         {
             while (m_iStage != -1) {
                 m_iCurrentTime = 0;
