@@ -68,7 +68,7 @@ namespace LCDTest
         private int m_iGamma;
 
         [DllImport("user32.dll", EntryPoint = "FindWindowEx")]
-        private static extern IntPtr FindWindowEx(int hwnd2, int hWnd2, string lpsz1, string lpsz2);
+        private static extern IntPtr FindWindowEx(int hwndParent, int hwndChildAfter, string lpsz1, string lpsz2);
         [DllImport("user32.dll", EntryPoint = "GetWindowLong")]
         private static extern int GetWindowLong(IntPtr hwnd, int nIndex);
         [DllImport("user32.dll", EntryPoint = "SetWindowPos")]
