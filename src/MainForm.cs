@@ -115,8 +115,7 @@ namespace LCDTest
 
         private String ChangeArgs(String str)
         {
-            String tmp = str.Replace("\"", "").Replace("[", "").Replace("]", "");
-            return tmp;
+            return str.Replace("\"", "").Replace("[", "").Replace("]", "");
         }
 
         /// <summary>
