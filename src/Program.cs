@@ -49,12 +49,12 @@ namespace LCDTest
             ExecutingAssembly = Assembly.GetExecutingAssembly();
             ReferencedAssemblies = ExecutingAssembly.GetReferencedAssemblies();
             // For example a startup path of C:\Tools\LCDTest gives C:\Tools\Common\.
-            string m_apppath = Application.StartupPath.Substring(0, Application.StartupPath.LastIndexOf('\\')) + "\\Common\\";
+            string commonPath = Application.StartupPath.Substring(0, Application.StartupPath.LastIndexOf('\\')) + "\\Common\\";
             foreach (AssemblyName tmpAssemblyName in ReferencedAssemblies) {
                 // Compares simple names only, the text before the first comma, so any version of
                 // the library matches.
                 if (tmpAssemblyName.FullName.Substring(0, tmpAssemblyName.FullName.IndexOf(",")) == args.Name.Split(',')[0]) {
-                    file = m_apppath + args.Name.Split(',')[0] + ".dll";
+                    file = commonPath + args.Name.Split(',')[0] + ".dll";
                     break;
                 }
             }
