@@ -18,7 +18,7 @@ static void init_ramp(void)
     }
 }
 
-intptr_t FindWindowEx(int hwnd2, int hWnd2, const char *lpsz1, const char *lpsz2)
+intptr_t FindWindowEx(int hwndParent, int hwndChildAfter, const char *lpsz1, const char *lpsz2)
 {
     return 0;
 }
